@@ -393,9 +393,9 @@ namespace toScrapBook
 			RenderX2 = RenderX.Value + tomm((Unit)RenderWidth.Value).Value + "mm";
 			RenderY2 = RenderY.Value + tomm((Unit)RenderHeight.Value).Value + "mm";
 			numericUpDown1.Value = (decimal)RenderX.Value;
-			numericUpDown2.Value = (decimal)RenderY.Value;
-			numericUpDown3.Value = (decimal)RenderX2.Value;
-			numericUpDown4.Value = (decimal)RenderY2.Value;
+			numericUpDown2.Value = (decimal)BaseImage.Y.Value;
+			numericUpDown3.Value = (decimal)(BaseImage.X.Value + BaseW.Value);
+			numericUpDown4.Value = (decimal)(BaseImage.Y.Value + BaseH.Value);
 			DialogResult = MessageBox.Show("下絵ですか？","下絵？",MessageBoxButtons.YesNo);
 				// A watermark is not a body child, so it gets no listRender entry. Only body
 				// images are recorded, which keeps the two lists parallel.
@@ -423,7 +423,7 @@ namespace toScrapBook
 				dft.Dispose();
 				return;
 			}
-			if (dft.returnValue == 0) return;
+			if (dft.returnValue == -1) return;
 			// Indexes are removed from the end of returnList so the lower ones still point at the
 			// same items, provided the list is ascending. Each index is removed from both lists to
 			// keep them parallel.

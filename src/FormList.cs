@@ -63,7 +63,7 @@ namespace toScrapBook
 
 		private void listBox1_MeasureItem(object sender, MeasureItemEventArgs e)
 		{
-			e.ItemHeight = listBox1.Font.Height * listRender[e.Index].Split('\n').Length + 4;
+			e.ItemHeight = (int)e.Graphics.MeasureString(listRender[e.Index].Replace("\r", ""), listBox1.Font).Height + 4;
 		}
 
 		private void listBox1_DrawItem(object sender, DrawItemEventArgs e)

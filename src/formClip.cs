@@ -55,8 +55,7 @@ namespace toScrapBook
 			dragging = false;
 			if (area.Width < 1 || area.Height < 1)
 				return;
-			using (Bitmap part = screen.Clone(area, screen.PixelFormat))
-				Clipboard.SetImage(part);
+			Clipboard.SetImage(screen.Clone(area, screen.PixelFormat));
 			Close();
 		}
 

@@ -87,19 +87,19 @@ namespace toScrapBook.Tests
 			keys[(int)Keys.ShiftKey] = (byte)(down ? 0x80 : 0);
 		}
 
-		/// <summary>Answers the modal dialogs that open next, one answer each, in order.</summary>
+		/// <summary>Answers the modal dialogs that come up next, one answer each, in order.</summary>
 		public static void Answer(params Action<Form>[] answers)
 		{
 			Queue<Action<Form>> queue = new Queue<Action<Form>>(answers);
-			HashSet<Form> answered = new HashSet<Form>();
+			Form last = null;
 			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
 			timer.Interval = 100;
 			timer.Tick += delegate
 			{
-				Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !answered.Contains(f));
-				if (dialog == null || queue.Count == 0)
+				Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+				if (dialog == null || dialog == last || queue.Count == 0)
 					return;
-				answered.Add(dialog);
+				last = dialog;
 				queue.Dequeue()(dialog);
 				if (queue.Count == 0)
 					timer.Stop();
