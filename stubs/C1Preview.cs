@@ -154,8 +154,9 @@ namespace C1.C1Preview
 				| (Style.FontUnderline ? FontStyle.Underline : 0) | (Style.FontStrikeout ? FontStyle.Strikeout : 0);
 			using (Font font = new Font(Style.FontName, Style.FontSize * 25.4F / 72F * scale, fontStyle, GraphicsUnit.Pixel))
 			using (Brush brush = new SolidBrush(Style.TextColor))
-			using (StringFormat format = new StringFormat(StringFormatFlags.NoClip))
+			using (StringFormat format = new StringFormat(StringFormat.GenericTypographic))
 			{
+				format.FormatFlags = StringFormatFlags.NoClip | StringFormatFlags.MeasureTrailingSpaces;
 				if (!Style.WordWrap)
 					format.FormatFlags |= StringFormatFlags.NoWrap;
 				format.Alignment = Style.TextAlignHorz == AlignHorzEnum.Center ? StringAlignment.Center
@@ -169,11 +170,13 @@ namespace C1.C1Preview
 					foreach (string line in lines)
 						width = Math.Max(width, g.MeasureString(line, font).Width);
 				}
+				// A line at 100 % is one em high; a wrapped line counts as several.
 				float[] heights = new float[lines.Length];
 				float total = 0;
 				for (int i = 0; i < lines.Length; i++)
 				{
-					heights[i] = g.MeasureString(lines[i] == "" ? " " : lines[i], font, new SizeF(width, 100000F), format).Height * Style.LineSpacing / 100F;
+					float rows = g.MeasureString(lines[i] == "" ? " " : lines[i], font, new SizeF(width, 100000F), format).Height / font.GetHeight(g);
+					heights[i] = Math.Max(1, (float)Math.Round(rows)) * font.Size * Style.LineSpacing / 100F;
 					total += heights[i];
 				}
 				GraphicsState state = g.Save();

@@ -200,6 +200,7 @@ namespace C1.Win.C1Preview
 			Control over = e.Control;
 			over.MouseDown += delegate(object sender, MouseEventArgs m) { OnMouseDown(Moved(m, over.Location)); };
 			over.MouseWheel += delegate(object sender, MouseEventArgs m) { OnMouseWheel(Moved(m, over.Location)); };
+			// Mono sends wheel turns to the focused control: the pane takes the focus under the mouse.
 			over.MouseEnter += delegate { Focus(); };
 		}
 

@@ -1,4 +1,7 @@
+using System;
 using System.Drawing;
+using System.Drawing.Printing;
+using System.IO;
 using System.Windows.Forms;
 using C1.C1Preview;
 using C1.Win.C1Preview;
@@ -41,6 +44,21 @@ namespace toScrapBook.Tests
 				Assert.Equal(Color.Blue.ToArgb(), CrossPixel(form, 2, end.Y).ToArgb());
 				Assert.Equal(0, CrossPixel(form, start.X + 5, start.Y + 5).A);
 			});
+		}
+
+		[Fact]
+		public void StartLeavesThePrinterSettingsUnsetWhenPrtSetDatCannotBeRead()
+		{
+			string prtSet = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "prtSet.dat");
+			File.WriteAllText(prtSet, "");
+			try
+			{
+				Ui.Run(form => Assert.Null(Ui.Get<PrinterSettings>(form, "psr")));
+			}
+			finally
+			{
+				File.Delete(prtSet);
+			}
 		}
 
 		[Fact]
