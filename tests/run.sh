@@ -3,11 +3,10 @@
 # CUPS PDF printer that the print test prints on. Ends with "N passed, N failed".
 set -eu
 cd "$(dirname "$0")/.."
-if ! lpstat -p PDF >/dev/null 2>&1; then
-	pgrep -x cupsd >/dev/null || cupsd
-	lpadmin -p PDF -v cups-pdf:/ -m lsb/usr/cups-pdf/CUPS-PDF_noopt.ppd -E 2>/dev/null
-	lpadmin -d PDF
-fi
+pgrep -x cupsd >/dev/null || cupsd
+for i in $(seq 20); do lpstat -r 2>/dev/null | grep -qx "scheduler is running" && break; sleep 0.5; done
+lpstat -p PDF >/dev/null 2>&1 || lpadmin -p PDF -v cups-pdf:/ -m lsb/usr/cups-pdf/CUPS-PDF_noopt.ppd -E
+lpadmin -d PDF
 dotnet build tests/toScrapBook.Tests.csproj
 runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 status=0
