@@ -21,9 +21,8 @@ namespace toScrapBook
 		{
 			Text = "ライン設定";
 			numWidth = DialogParts.AddNumber(this, "線幅 (mm)", 0, 0M, 50M, 2);
-			DialogParts.AddLabel(this, "線色", 1);
+			DialogParts.AddLabel(this, "線色 (クリックで選択)", 1);
 			btnColor = DialogParts.AddField(this, new Button(), 1);
-			btnColor.Text = "色選択";
 			btnColor.Click += new EventHandler(btnColor_Click);
 			DialogParts.AddLabel(this, "線種", 2);
 			comboDash = DialogParts.AddField(this, new ComboBox(), 2);
