@@ -123,8 +123,8 @@ namespace C1.Win.C1Preview
 				if (document == null)
 					return Size.Empty;
 				C1PageSettings settings = document.PageLayout.PageSettings;
-				PointF corner = new PointF(settings.Width.Millimetres * DpiX / 25.4F, settings.Height.Millimetres * DpiY / 25.4F);
-				return new Size((int)(corner.X * zoomFactor) + 2 * Gap, (int)(corner.Y * zoomFactor) + 2 * Gap);
+				PointF pixels = new PointF(settings.Width.Millimetres * DpiX / 25.4F, settings.Height.Millimetres * DpiY / 25.4F);
+				return new Size((int)(pixels.X * zoomFactor) + 2 * Gap, (int)(pixels.Y * zoomFactor) + 2 * Gap);
 			}
 		}
 
