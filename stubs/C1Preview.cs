@@ -417,10 +417,11 @@ namespace C1.C1Preview
 					document.PrinterSettings = printerSettings;
 				if (!showProgress)
 					document.PrintController = new StandardPrintController();
+				// In points: Mono's printing scales fonts made in pixels as points, whatever the page unit.
 				document.PrintPage += delegate(object sender, PrintPageEventArgs e)
 				{
-					e.Graphics.PageUnit = GraphicsUnit.Pixel;
-					DrawPage(e.Graphics, e.Graphics.DpiX / 25.4F);
+					e.Graphics.PageUnit = GraphicsUnit.Point;
+					DrawPage(e.Graphics, 72F / 25.4F);
 				};
 				document.Print();
 			}

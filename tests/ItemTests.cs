@@ -101,8 +101,18 @@ namespace toScrapBook.Tests
 			});
 		}
 
+		/// <summary>Each word of the printed PDF with its box in points: xMin, yMin, xMax, yMax.</summary>
+		private static ILookup<string, double[]> Words(string pdf)
+		{
+			string html = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftotext", "-bbox \"" + pdf + "\" -")
+				{ UseShellExecute = false, RedirectStandardOutput = true }).StandardOutput.ReadToEnd();
+			return System.Text.RegularExpressions.Regex.Matches(html, "<word xMin=\"(.*?)\" yMin=\"(.*?)\" xMax=\"(.*?)\" yMax=\"(.*?)\">(.*?)</word>")
+				.Cast<System.Text.RegularExpressions.Match>()
+				.ToLookup(m => m.Groups[5].Value, m => Enumerable.Range(1, 4).Select(i => double.Parse(m.Groups[i].Value, System.Globalization.CultureInfo.InvariantCulture)).ToArray());
+		}
+
 		[Fact]
-		public void PrintPutsThePageOnThePrinter()
+		public void PrintPutsThePageOnThePrinterAsThePreviewShowsIt()
 		{
 			string pdfs = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
 			DateTime start = DateTime.Now.AddSeconds(-1);
@@ -110,13 +120,35 @@ namespace toScrapBook.Tests
 			{
 				Ui.Click(form, "btnPrint");
 				AddShapes(form);
+				Ui.Get<RichTextBox>(form, "richTextBox1").Text = "Print Test\n123";
+				PageTests.SetRectangle(form, 30, 40, 150, 80);
+				Ui.Click(form, "btnRenderText");
+				Ui.Get<RichTextBox>(form, "richTextBox1").Text = "ab\ncd";
+				PageTests.SetRectangle(form, 160, 40, 200, 80);
+				Ui.Answer(Ui.Ok<AlignDialog>(d => d.C1align = 3));
+				Ui.Click(form, "btnRenderText", true);
+				Ui.Click(form, "btnRenderText");
 				Ui.Answer(Ui.Reply(DialogResult.OK));
 				Ui.Click(form, "btnPrint");
 				Assert.NotNull(Ui.Get<System.Drawing.Printing.PrinterSettings>(form, "psr"));
 			});
-			for (int i = 0; i < 100 && !(Directory.Exists(pdfs) && Directory.GetFiles(pdfs, "*.pdf").Any(f => File.GetLastWriteTime(f) >= start)); i++)
+			string[] printed = new string[0];
+			for (int i = 0; i < 100 && !printed.Any(f => new FileInfo(f).Length > 1000); i++)
+			{
 				Thread.Sleep(200);
-			Assert.Contains(Directory.GetFiles(pdfs, "*.pdf"), f => File.GetLastWriteTime(f) >= start && new FileInfo(f).Length > 1000);
+				printed = Directory.Exists(pdfs) ? Directory.GetFiles(pdfs, "*.pdf").Where(f => File.GetLastWriteTime(f) >= start).ToArray() : printed;
+			}
+			Thread.Sleep(1000);
+			ILookup<string, double[]> words = Words(printed.Single());
+			double mm = 72 / 25.4;
+			double[] print = words["Print"].Single(), line2 = words["123"].Single(), column = words["ａｃ"].Single(), row2 = words["ｂｄ"].Single();
+			Assert.InRange(print[0], 30 * mm - 1, 30 * mm + 2);
+			Assert.InRange(print[1], 40 * mm - 1, 40 * mm + 3);
+			Assert.InRange(print[3] - print[1], 8, 13);
+			Assert.InRange(line2[1] - print[1], 9.5, 11.5);
+			Assert.InRange(column[0], 160 * mm - 1, 160 * mm + 2);
+			Assert.InRange(column[2] - column[0], 19, 23);
+			Assert.InRange(row2[1] - column[1], 9.5, 11.5);
 		}
 	}
 }
