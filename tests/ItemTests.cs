@@ -77,7 +77,7 @@ namespace toScrapBook.Tests
 			string file = Path.Combine(Path.GetTempPath(), "scrap" + Guid.NewGuid().ToString("N") + ".C1D");
 			Ui.Run(form =>
 			{
-				Ui.Get<RichTextBox>(form, "richTextBox1").Text = "保存する頁";
+				TextTests.Box(form).Text = "保存する頁";
 				Ui.Click(form, "btnRenderText");
 				AddShapes(form);
 				PageTests.Document(form).PageLayout.Watermark = new RenderImage { Image = PictureTests.Picture(), X = "0mm", Y = "0mm", Width = "20mm", Height = "10mm" };
@@ -120,13 +120,12 @@ namespace toScrapBook.Tests
 			{
 				Ui.Click(form, "btnPrint");
 				AddShapes(form);
-				Ui.Get<RichTextBox>(form, "richTextBox1").Text = "Print Test\n123";
+				TextTests.Box(form).Text = "Print Test\n123";
 				PageTests.SetRectangle(form, 30, 40, 150, 80);
 				Ui.Click(form, "btnRenderText");
-				Ui.Get<RichTextBox>(form, "richTextBox1").Text = "ab\ncd";
+				TextTests.Box(form).Text = "ab\ncd";
 				PageTests.SetRectangle(form, 160, 40, 200, 80);
-				Ui.Answer(Ui.Ok<AlignDialog>(d => d.C1align = 3));
-				Ui.Click(form, "btnRenderText", true);
+				TextTests.Align(form, 3);
 				Ui.Click(form, "btnRenderText");
 				Ui.Answer(Ui.Reply(DialogResult.OK));
 				Ui.Click(form, "btnPrint");

@@ -8,12 +8,12 @@ namespace toScrapBook.Tests
 {
 	public class TextTests
 	{
-		private static RichTextBox Box(Form1 form)
+		internal static RichTextBox Box(Form1 form)
 		{
 			return Ui.Get<RichTextBox>(form, "richTextBox1");
 		}
 
-		private static void Align(Form1 form, int mode)
+		internal static void Align(Form1 form, int mode)
 		{
 			Ui.Answer(Ui.Ok<AlignDialog>(d => d.C1align = mode));
 			Ui.Click(form, "btnRenderText", true);
