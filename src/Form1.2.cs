@@ -172,9 +172,6 @@ namespace toScrapBook
                 catch (System.Runtime.Serialization.SerializationException se)
                 {
                     MessageBox.Show(@"エラーが発生しました(prtSetWO)　　" + se.Message);
-                    // Rethrowing stops the quit and leaves the form open; the finally block still
-                    // closes the stream.
-                    throw;
                 }
                 finally
                 {
@@ -403,6 +400,7 @@ namespace toScrapBook
 			pen3.Width =  (float)this.C1lfWidth.Value * 1.0F;
 			pen3.DashStyle = this.C1lfDashStyle;
 			gr3.DrawLine(pen3, 0, 3, 84, 3);
+			pen3.Dispose();
 			pictureBox3.Refresh();
 		}
 
@@ -666,6 +664,7 @@ namespace toScrapBook
                 int ret = frmList.returnValue;
                 if (ret == -1)
                 {
+                    frmList.Dispose();
                     return;
                 }
 
@@ -754,9 +753,11 @@ namespace toScrapBook
             frmList1.btn1name = "呼び出し";
             if (frmList1.ShowDialog(this) != DialogResult.Yes)
             {
+                frmList1.Dispose();
                 return;
             }
             int ret1 = frmList1.returnValue;
+            frmList1.Dispose();
             loadFontsSet(ret1);
 		}
 
@@ -804,6 +805,7 @@ namespace toScrapBook
             {
                 renderType						= "画像フィルタ範囲"; 
                 shape.Image						= OutImage(bitmap);
+                bitmap.Dispose();
             }
 
 			shape.X							= RenderX;

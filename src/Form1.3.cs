@@ -375,6 +375,7 @@ namespace toScrapBook
 				{
 					renderType = "画像フィルタ全面";
 					BaseImage.Image = OutImage(img);
+					img.Dispose();
 				
 				}
 			// The image covers the whole page from the 0mm origin. The render rectangle and the
@@ -423,7 +424,10 @@ namespace toScrapBook
 				dft.Dispose();
 				return;
 			}
-			if (dft.returnValue == -1) return;
+			if (dft.returnValue == -1) {
+				dft.Dispose();
+				return;
+			}
 			// Indexes are removed from the end of returnList so the lower ones still point at the
 			// same items, provided the list is ascending. Each index is removed from both lists to
 			// keep them parallel.
@@ -436,14 +440,14 @@ namespace toScrapBook
 		}
 		
 		/// <summary>
-		/// Cuts the name at its first dot. For example, "C:\x\page.v2.C1D" with ".C1L" gives
-		/// "C:\x\page.C1L", so names sharing a prefix before the first dot share companion files.
+		/// Cuts the name at its last dot. For example, "C:\x\page.v2.C1D" with ".C1L" gives
+		/// "C:\x\page.v2.C1L".
 		/// </summary>
 		private string companionName(string fileName, string extension)
 		{
 			string dir = Path.GetDirectoryName(fileName);
 			string name = Path.GetFileName(fileName);
-			int dot = name.IndexOf(".");
+			int dot = name.LastIndexOf(".");
 			if (dot >= 0) name = name.Substring(0 , dot);
 			return Path.Combine(dir, name) + extension;
 		}
@@ -482,9 +486,6 @@ namespace toScrapBook
 					catch (System.Runtime.Serialization.SerializationException exc)
 					{
 						MessageBox.Show("エラーが発生しました(prtSetWO)　　" + exc.Message);
-						// The .C1D and .C1L files are already written when this rethrows, so the
-						// save is left partial.
-						throw;
 					}
 					finally
 					{
@@ -533,7 +534,7 @@ namespace toScrapBook
 			{
 				// Only types in the System.Drawing assembly and the System.Drawing.Printing
 				// namespace resolve. Any other type in the .C1W stream throws
-				// SerializationException, so the whole load stops.
+				// SerializationException, so no printer settings are loaded.
 				if (assemblyName != null && typeName != null
 					&& assemblyName.StartsWith("System.Drawing,", StringComparison.Ordinal)
 					&& typeName.StartsWith("System.Drawing.Printing.", StringComparison.Ordinal))
@@ -588,9 +589,6 @@ namespace toScrapBook
 					catch (System.Runtime.Serialization.SerializationException exc)
 						{
 						MessageBox.Show("エラーが発生しました(prtSet)　　" + exc.Message);
-						// Rethrowing skips setPrinterMax and Reflow, but the body and listRender
-						// have already been replaced by the loaded files.
-						throw;
 						}
 					finally
 						{

@@ -23,9 +23,9 @@ namespace toScrapBook
             }
             string ret = "";
             string[] param = jj.Split('_');
-            // Needs at least six "_"-separated fields, or indexing throws. The flags are "Yes" for
+            // Needs at least seven "_"-separated fields, or indexing throws. The flags are "Yes" for
             // any non-blank field, so "0" or "False" also shows as Yes.
-            ret = param[0] + " " + param[1] + "Pt 色:" + param[2] + " 太字:" + toTrueFalse(Convert.ToString(param[3])) + " :" + toTrueFalse(Convert.ToString(param[4])) + " 下線:" + toTrueFalse(Convert.ToString(param[5])) + " 取消:" + toTrueFalse(Convert.ToString(param[3]));
+            ret = param[0] + " " + param[1] + "Pt 色:" + param[2] + " 太字:" + toTrueFalse(Convert.ToString(param[3])) + " :" + toTrueFalse(Convert.ToString(param[4])) + " 下線:" + toTrueFalse(Convert.ToString(param[5])) + " 取消:" + toTrueFalse(Convert.ToString(param[6]));
             return ret;
         }
 
@@ -226,8 +226,8 @@ namespace toScrapBook
                 image1.Image = (Bitmap)xps1.xpsImage;
                 image1.X = "0mm";
                 image1.Y = "0mm";
-                image1.Height = c1PrintDocument1.PageLayout.PageSettings.Height;
-                image1.Width = c1PrintDocument1.PageLayout.PageSettings.Width;
+                image1.Height = tomm(c1PrintDocument1.PageLayout.PageSettings.Height);
+                image1.Width = tomm(c1PrintDocument1.PageLayout.PageSettings.Width);
                 BaseH = image1.Height;
                 BaseW = image1.Width;
                 RenderX = image1.X;
@@ -349,11 +349,23 @@ namespace toScrapBook
             {
                 MessageBox.Show("EXCELのデータか確認して下さい。");
                 openFileDialog1.Dispose();
+                objExcel.Quit();
+                Marshal.ReleaseComObject(objExcel);
                 return "";
             }
 
-            // getSheetIndex counts from 1 because the Interop Sheets collection is 1-based.
-            objSheet = (Worksheet)objBook.Sheets[getSheetIndex(param[0], objBook.Sheets)];
+            // getSheetIndex counts from 1 because the Interop Sheets collection is 1-based, and
+            // gives 0 for a sheet name that the workbook does not hold.
+            int sheetIndex = getSheetIndex(param[0], objBook.Sheets);
+            if (sheetIndex == 0)
+            {
+                MessageBox.Show("エクセルのセルの指定が違います。");
+                objBook.Close();
+                objExcel.Quit();
+                Marshal.ReleaseComObject(objExcel);
+                return "";
+            }
+            objSheet = (Worksheet)objBook.Sheets[sheetIndex];
             string[] rc = param[1].Split('-');
             objRange = objSheet.get_Range(rc[0], rc[1]);
             // The range reaches the rich text box or the image only through the clipboard, so the

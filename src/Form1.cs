@@ -315,7 +315,10 @@ namespace toScrapBook
 		private void RenLine()
 		{
 			C1.C1Preview.LineDef lineDef = new C1.C1Preview.LineDef(C1lfWidth, C1lfColor, C1lfDashStyle);
-			C1.C1Preview.RenderLine renLine = new C1.C1Preview.RenderLine(RenderX, RenderY,RenderX2, RenderY2, lineDef);
+			// SetRenderSize orders the corners, so a line picked from bottom left to top right (or
+			// the other way) runs from the bottom left corner of the rectangle.
+			bool rising=(numericUpDown1.Value<numericUpDown3.Value)!=(numericUpDown2.Value<numericUpDown4.Value);
+			C1.C1Preview.RenderLine renLine = new C1.C1Preview.RenderLine(RenderX, rising?RenderY2:RenderY,RenderX2, rising?RenderY:RenderY2, lineDef);
 			c1PrintDocument1.Body.Children.Add(renLine);
 			renderType="直線　　　　　　";
 			RenderNumAdd(renderType);
@@ -376,9 +379,8 @@ namespace toScrapBook
 				renText.Style.LineSpacing=(float)C1lineSpacing;
 				renText.Style.WordWrap=false;
 				// Each character cell starts at X + (X2 - X) * j / n. For example, X 10, X2 70 and
-				// n 4 give 10, 25, 40 and 55 mm, each 15 mm wide. The width uses the absolute span
-				// but the step is signed, so X2 < X steps leftward. str must hold at least n
-				// characters, or Substring throws.
+				// n 4 give 10, 25, 40 and 55 mm, each 15 mm wide. SetRenderSize keeps X2 right of X.
+				// str must hold at least n characters, or Substring throws.
 				renText.X=System.Convert.ToString(RenderX.Value+(RenderX2.Value-RenderX.Value)*j/C1numEvenText)+"mm";
 				renText.Y=RenderY;
 				renText.Width=w;
@@ -422,12 +424,12 @@ namespace toScrapBook
 		}
 
 		private void SetRenderSize(){ //座標値と描画サイズの設定
-			RenderX=numericUpDown1.Value+"mm";
-			RenderY=numericUpDown2.Value+"mm";
-			RenderX2=numericUpDown3.Value+"mm";
-			RenderY2=numericUpDown4.Value+"mm";
-			// Width and height are absolute, so the corners may be picked in either order, but X
-			// and Y always come from the first pair.
+			RenderX=System.Math.Min(numericUpDown1.Value,numericUpDown3.Value)+"mm";
+			RenderY=System.Math.Min(numericUpDown2.Value,numericUpDown4.Value)+"mm";
+			RenderX2=System.Math.Max(numericUpDown1.Value,numericUpDown3.Value)+"mm";
+			RenderY2=System.Math.Max(numericUpDown2.Value,numericUpDown4.Value)+"mm";
+			// The corners may be picked in either order: X and Y are the top left corner, X2 and
+			// Y2 the bottom right one.
 			RenderWidth=System.Math.Abs(numericUpDown3.Value-numericUpDown1.Value)+"mm";
 			RenderHeight=System.Math.Abs(numericUpDown4.Value-numericUpDown2.Value)+"mm";
 		}
@@ -441,10 +443,10 @@ namespace toScrapBook
 			base.Dispose( disposing );
 		}
 		private void PreviewPane_MouseWheel(object sender, System.Windows.Forms.MouseEventArgs e){
-			// Plain wheel scrolling is left alone; only Shift+wheel zooms. A forward notch zooms
-			// out, and anything else, including a delta under 120, zooms in.
+			// Plain wheel scrolling is left alone; only Shift+wheel zooms. Turning forward, by a
+			// notch or less, zooms out, and turning back zooms in.
 			if((ModifierKeys & Keys.Shift)!=Keys.Shift){return;}
-			if((e.Delta/120)>0){
+			if(e.Delta>0){
 				c1PrintPreviewControl1.PreviewPane.DoZoomOut();
 			}else{
 				c1PrintPreviewControl1.PreviewPane.DoZoomIn();
@@ -596,11 +598,13 @@ namespace toScrapBook
 			Graphics g = Graphics.FromImage(filteredImage);
 			g.DrawImage(sourceImage,new Rectangle(0,0,width,height),0,0,width,height,System.Drawing.GraphicsUnit.Pixel,imgAttributes);
 			g.Dispose();
+			imgAttributes.Dispose();
 
 			if(th<1 && th>0){
 				IplImage image_rgb;
 				image_rgb = Cv.CreateImage(Cv.Size(filteredImage.Width,filteredImage.Height), BitDepth.U8, 3);
 				BitmapConverter.ToIplImage(filteredImage,image_rgb);
+				Cv.ReleaseImage(image_rgb);
 			}
 			// This restores the cursor set before the conversion.
 			Cursor.Current = Cursors.Default;

@@ -47,6 +47,12 @@ namespace OpenCvSharp
 		{
 			return new IplImage(size, depth, channels);
 		}
+
+		/// <summary>Frees the image's pixel buffer.</summary>
+		public static void ReleaseImage(IplImage image)
+		{
+			image.data = null;
+		}
 	}
 
 	public static class BitmapConverter

@@ -44,6 +44,15 @@ namespace toScrapBook.Tests
 				Assert.Equal(Color.White.ToArgb(), PageTests.At(page, 110.3, 80.3).ToArgb());
 				Assert.Equal(Color.Red.ToArgb(), PageTests.At(page, 40, 145).ToArgb());
 				Assert.Equal(Color.White.ToArgb(), PageTests.At(page, 60, 160).ToArgb());
+
+				// Corners picked from right to left and bottom to top: the shape fills them, the line joins them.
+				PageTests.SetRectangle(form, 100, 80, 30, 40);
+				Ui.Click(form, "btnRectangle");
+				PageTests.SetRectangle(form, 100, 40, 30, 80);
+				Ui.Click(form, "btnRenderLine");
+				RenderObject box = PageTests.Document(form).Body.Children[5], line = PageTests.Document(form).Body.Children[6];
+				Assert.Equal(new[] { 30.0, 40.0, 70.0, 40.0 }, new[] { box.X.Value, box.Y.Value, box.Width.Value, box.Height.Value });
+				Assert.Contains(string.Join(",", line.X.Value, line.Y.Value, Ui.Get<Unit>(line, "x2").Value, Ui.Get<Unit>(line, "y2").Value), new[] { "100,40,30,80", "30,80,100,40" });
 			});
 		}
 
