@@ -1,5 +1,5 @@
 // Stand-in for the ComponentOne Excel library (namespace C1.C1Excel), which no registry
-// serves here and no job reaches: only the members that src/Form1.4.cs calls, over an
+// serves here and no job reaches: only the members that src/Form1.PreviewExcel.cs calls, over an
 // in-memory workbook.
 using System;
 using System.Collections.Generic;

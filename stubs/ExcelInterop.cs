@@ -1,6 +1,6 @@
 // Stand-in for Microsoft Excel's interop assembly (Microsoft.Office.Interop.Excel): Excel
 // is a host program that is not here, and no job reaches it. Only the members that
-// src/Form1.4.cs calls; opening a workbook fails as it does where Excel is missing.
+// src/Form1.PreviewExcel.cs calls; opening a workbook fails as it does where Excel is missing.
 using System;
 using System.Collections;
 using System.Collections.Generic;
