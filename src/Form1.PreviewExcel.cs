@@ -15,14 +15,14 @@ namespace toScrapBook
 
     public partial class Form1 : Form
     {
-        private string gridFontToText3(string jj)
+        private string gridFontToText3(string grid)
         {
-            if(jj == "")
+            if(grid == "")
             {
                 return "";
             }
             string ret = "";
-            string[] param = jj.Split('_');
+            string[] param = grid.Split('_');
             // Needs at least seven "_"-separated fields, or indexing throws. The flags are "Yes" for
             // any non-blank field, so "0" or "False" also shows as Yes.
             ret = param[0] + " " + param[1] + "Pt 色:" + param[2] + " 太字:" + toTrueFalse(Convert.ToString(param[3])) + " :" + toTrueFalse(Convert.ToString(param[4])) + " 下線:" + toTrueFalse(Convert.ToString(param[5])) + " 取消:" + toTrueFalse(Convert.ToString(param[6]));
@@ -49,10 +49,10 @@ namespace toScrapBook
                     return "";
             }
         }
-        private string toTrueFalse(string jj)
+        private string toTrueFalse(string flag)
         {
             // Any non-blank text counts as Yes, and a null argument throws.
-            if (jj.Trim() == "")
+            if (flag.Trim() == "")
             {
                 return "No";
             }
@@ -322,20 +322,20 @@ namespace toScrapBook
                 return "";
             }
 
-            string mm;
+            string args;
             try
             {
                 // With "(" at index 1, this takes everything between the brackets. For example,
                 // "c(Sheet1,A1-C3)" gives "Sheet1,A1-C3". A value with no comma makes param[1]
                 // throw outside this try.
-                mm = cellvalue.Substring(2, (cellvalue.IndexOf(")")) - cellvalue.IndexOf("(") - 1);
+                args = cellvalue.Substring(2, (cellvalue.IndexOf(")")) - cellvalue.IndexOf("(") - 1);
             }
             catch
             {
                 MessageBox.Show("エクセルのセルの指定が違います。");
                 return "";
             }
-            string[] param = mm.Split(',');
+            string[] param = args.Split(',');
 
 
             objExcel = new Microsoft.Office.Interop.Excel.Application();
@@ -416,10 +416,10 @@ namespace toScrapBook
             {
                 return "";
             }
-            string mm;
+            string args;
             try
             {
-                mm = cellvalue.Substring(2, (cellvalue.IndexOf(")")) - cellvalue.IndexOf("(") - 1);
+                args = cellvalue.Substring(2, (cellvalue.IndexOf(")")) - cellvalue.IndexOf("(") - 1);
             }
             catch
             {
@@ -427,7 +427,7 @@ namespace toScrapBook
                 return "";
             }
 
-            string[] param = mm.Split(',');
+            string[] param = args.Split(',');
             // IndexOf gives -1 for an unknown sheet name.
             int sheetIndex = wb.Sheets.IndexOf(param[0]);
             if(sheetIndex < 0)
@@ -435,10 +435,10 @@ namespace toScrapBook
                 return "";
             }
 
-            string hairetu = "ABCDEFGHIJKLMNOPQRSTUVWXYZ";
+            string columnLetters = "ABCDEFGHIJKLMNOPQRSTUVWXYZ";
             // Only a single column letter A to Z is accepted. The letter's position is already the
             // zero-based C1Excel column, for example "B12" gives column 1.
-            int colnum = hairetu.IndexOf(param[1].Substring(0, 1));
+            int colnum = columnLetters.IndexOf(param[1].Substring(0, 1));
             if(colnum < 0)
             {
                 return "";
@@ -463,7 +463,7 @@ namespace toScrapBook
             c1PrintDocument1.Reflow();
         }
 
-        private void renTextPre(string a)
+        private void renTextPre(string text)
         {
             RenderText text1 = new RenderText();
             // Only one overlay exists at a time, so each call replaces the previous text.
@@ -524,7 +524,7 @@ namespace toScrapBook
             text1.Width = RenderWidth;
             text1.Height = RenderHeight;
             text1.Style.JustifyLastLine = false;
-            text1.Text = a;
+            text1.Text = text;
 
             c1PrintDocument1.PageLayout.Overlay = text1;
         }
@@ -590,7 +590,7 @@ namespace toScrapBook
                 }
             }
         }
-        private string cellStringN(string jj, int rownum)
+        private string cellStringN(string column, int rownum)
         {
 
             int sheetIndex = wb.Sheets.IndexOf(C1SheetName);
@@ -599,10 +599,10 @@ namespace toScrapBook
                 return "";
             }
 
-            string hairetu = "ABCDEFGHIJKLMNOPQRSTUVWXYZ";
+            string columnLetters = "ABCDEFGHIJKLMNOPQRSTUVWXYZ";
             // Takes the letter right after the first comma, for example "x,B" gives column 1.
             // Without a comma, IndexOf gives -1, so the first character is used.
-            int colnum = hairetu.IndexOf(jj.Substring(jj.IndexOf(",") + 1, 1));
+            int colnum = columnLetters.IndexOf(column.Substring(column.IndexOf(",") + 1, 1));
             if (colnum < 0)
             {
                 return "";
@@ -614,7 +614,7 @@ namespace toScrapBook
             XLCell cell = wsheet[rownum - 1, colnum];
             return Convert.ToString(cell.Value).Trim();
         }
-        private void cellSet3(string jj, int rownum, int data)
+        private void cellSet3(string column, int rownum, int data)
         {
             int sheetIndex = wb.Sheets.IndexOf(C1SheetName);
             if (sheetIndex < 0)
@@ -622,8 +622,8 @@ namespace toScrapBook
                 return;
             }
 
-            string hairetu = "ABCDEFGHIJKLMNOPQRSTUVWXYZ";
-            int colnum = hairetu.IndexOf(jj.Substring(jj.IndexOf(",") + 1, 1));
+            string columnLetters = "ABCDEFGHIJKLMNOPQRSTUVWXYZ";
+            int colnum = columnLetters.IndexOf(column.Substring(column.IndexOf(",") + 1, 1));
             if (colnum < 0)
             {
                 return;
@@ -635,16 +635,16 @@ namespace toScrapBook
             cell.Value = data;
         }
 
-        private bool isFileExcelOpen(string jj)
+        private bool isFileExcelOpen(string fileName)
         {
-            jj = Path.GetFileName(jj);
+            fileName = Path.GetFileName(fileName);
             bool ret = false;
             Process[] ps = Process.GetProcessesByName("excel");
             foreach (Process p in ps)
             {
                 // An open file is detected only by its name appearing in an Excel main window
                 // title.
-                if(p.MainWindowTitle.Contains(jj))
+                if(p.MainWindowTitle.Contains(fileName))
                 {
                    ret = true;
                    break;
@@ -653,26 +653,26 @@ namespace toScrapBook
             return ret;
         }
 
-        private Unit tomm(Unit uu)
+        private Unit tomm(Unit unit)
         {
-            string ss = uu.ToString();
-            if (ss.Contains("inhs"))
+            string text = unit.ToString();
+            if (text.Contains("inhs"))
             {
                 // "inhs" values are hundredths of an inch. For example, 850inhs is 8.5in, which is
                 // 215.9mm.
-                string ss2 = ss.Substring(0, (ss.IndexOf("inhs")));
-                double d1 = Convert.ToSingle(ss2) / 100 * 25.4;
-                return Convert.ToString(d1) + "mm";
+                string number = text.Substring(0, (text.IndexOf("inhs")));
+                double mm = Convert.ToSingle(number) / 100 * 25.4;
+                return Convert.ToString(mm) + "mm";
             }
             else
             {
                 // Any unit other than inhs is returned unchanged, so callers reading Value get mm
                 // only for mm input.
-                if(ss.Contains("mm"))
+                if(text.Contains("mm"))
                 {
-                    return ss;
+                    return text;
                 }
-                return ss;
+                return text;
             }
         }
 

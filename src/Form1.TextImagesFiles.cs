@@ -226,47 +226,47 @@ namespace toScrapBook
 			if ((C1alignment == 3 || C1alignment == 4 || C1alignment == 5 || C1alignment == 6)) {
 			int maxLength = 0;
 			int i = 0;
-			int tempLength,j,i2;
+			int lineLength,j,rowCount;
 			if (C1alignment != 5 || C1alignment != 6) {
 				
 				for (i = 0; i < richTextBox1.Lines.Length; i++) 
 				{
-				tempLength = richTextBox1.Lines[i].Length;
-				maxLength = Math.Max(tempLength , maxLength);
+				lineLength = richTextBox1.Lines[i].Length;
+				maxLength = Math.Max(lineLength , maxLength);
 				}
 			
-			i2 = richTextBox1.Lines.Length;
+			rowCount = richTextBox1.Lines.Length;
 				}
 			else
 				{
-				i2 = 1;
+				rowCount = 1;
 				maxLength = richTextBox1.Lines[0].Length;
 				}
 			// Shorter lines are padded with full-width spaces so every column of the vertical text
 			// has the same length.
-			char[,] zenToHan = new char[i2 , maxLength];
+			char[,] chars = new char[rowCount , maxLength];
 			if (C1alignment != 5 || C1alignment != 6) {
 				for (i = 0; i < richTextBox1.Lines.Length; i++) 
 				{
 				for (j = 0; j < maxLength; j++) {
-					zenToHan[i,j] = Convert.ToChar("　");
+					chars[i,j] = Convert.ToChar("　");
 					}
 				}
 			} else {
 				for (j = 0; j < maxLength; j++) {
-					zenToHan[0,j] = Convert.ToChar("　");
+					chars[0,j] = Convert.ToChar("　");
 					}
 			}
 			if (C1alignment != 5 || C1alignment != 6) {
 				for (i = 0; i < richTextBox1.Lines.Length; i++) 
 				{
 				for (j = 0; j < richTextBox1.Lines[i].Length; j++) {
-					zenToHan[i,j] = Convert.ToChar(hanToZen(richTextBox1.Lines[i]).Substring(j , 1));
+					chars[i,j] = Convert.ToChar(hanToZen(richTextBox1.Lines[i]).Substring(j , 1));
 					}
 				}
 			}else {
 				for (j = 0; j < richTextBox1.Lines[0].Length; j++) {
-					zenToHan[0,j] = Convert.ToChar(hanToZen(richTextBox1.Lines[0]).Substring(j , 1));
+					chars[0,j] = Convert.ToChar(hanToZen(richTextBox1.Lines[0]).Substring(j , 1));
 					}
 			}
 			// Builds rows from character k of every line, last line first. For example, lines "AB"
@@ -275,10 +275,10 @@ namespace toScrapBook
 				for (int k = 0 ; k < maxLength ; k++) {
 					for (int l = richTextBox1.Lines.Length-1 ; l > -1 ; l--) {
 						if (l != 0) {
-						tempString = tempString + Convert.ToChar(zenToHan[l,k]);
+						tempString = tempString + Convert.ToChar(chars[l,k]);
 						} else 
 						{
-							tempString = tempString + Convert.ToChar(zenToHan[l,k]) + "\r" ;
+							tempString = tempString + Convert.ToChar(chars[l,k]) + "\r" ;
 						}
 					}
 				}
@@ -288,10 +288,10 @@ namespace toScrapBook
 				for (int k = 0 ; k < maxLength ; k++) {
 					for (int l = 0 ; l < richTextBox1.Lines.Length  ; l++) {
 						if (l != richTextBox1.Lines.Length-1) {
-						tempString = tempString + Convert.ToChar(zenToHan[l,k]);
+						tempString = tempString + Convert.ToChar(chars[l,k]);
 						} else 
 						{
-							tempString = tempString + Convert.ToChar(zenToHan[l,k]) + "\r" ;
+							tempString = tempString + Convert.ToChar(chars[l,k]) + "\r" ;
 						}
 					}
 				}
@@ -304,12 +304,12 @@ namespace toScrapBook
 				ofRich2 = new char[richTextBox1.Lines[0].Length];
 				for (int k = 0 ;  k < richTextBox1.Lines[0].Length ; k++) {
 					
-					ofRich1[2 * k] = zenToHan[0,k];
+					ofRich1[2 * k] = chars[0,k];
 					ofRich1[2 * k + 1] = '\r';
 					// Characters found in Zen1R are blanked in ofRich1, and the Zen2R character at
 					// the same index goes into ofRich2. Zen2R must be at least as long as Zen1R.
 					for (int l = 0 ; l < Zen1R.Length ; l++) {
-						if (zenToHan[0,k] == Zen1R[l]) {
+						if (chars[0,k] == Zen1R[l]) {
 						ofRich1[2 * k] = '　';
 						}
 					}
@@ -319,7 +319,7 @@ namespace toScrapBook
 					
 					ofRich2 [k] = '　';
 					for (int l = 0 ; l < Zen1R.Length ; l++) {
-						if (zenToHan[0,k] == Zen1R[l]) {
+						if (chars[0,k] == Zen1R[l]) {
 						ofRich2[k] = Zen2R[l];
 						}
 					}
@@ -343,15 +343,15 @@ namespace toScrapBook
 				c1PrintPreviewControl1.PreviewPane.PreviewScrollPosition = currentPosition;
 		}
 		private void btnLoadImageFilter(object sender , EventArgs e) {
-			bool xcc = true;
+			bool fltNon = true;
 			// Shift-click loads the image through the filter. A plain click loads it as it is.
 			if ((ModifierKeys & Keys.Shift) != Keys.Shift)
 				{
-					xcc = true;
+					fltNon = true;
 			}
 			else
 				{
-					xcc = false;
+					fltNon = false;
 				}
 			OpenFileDialog ofd = new OpenFileDialog();
 			ofd.InitialDirectory = Gdip.GetAppPath();
@@ -366,7 +366,7 @@ namespace toScrapBook
 			string fName = ofd.FileName;
 			ofd.Dispose();
 			System.Drawing.Bitmap img = (System.Drawing.Bitmap)Image.FromFile(fName);
-			if (xcc)
+			if (fltNon)
 				{
 					BaseImage.Image = img;
 					renderType ="画像全面　　　　";
@@ -417,26 +417,26 @@ namespace toScrapBook
 				MessageBox.Show("消去出来るデータが有りません。");
 				return;
 			}
-			FormList dft = new FormList();
-			dft.listRender = listRender;
-			dft.btn1name = "該当データ消去";
-			if  (dft.ShowDialog (this ) != DialogResult.Yes) {
-				dft.Dispose();
+			FormList frmList = new FormList();
+			frmList.listRender = listRender;
+			frmList.btn1name = "該当データ消去";
+			if  (frmList.ShowDialog (this ) != DialogResult.Yes) {
+				frmList.Dispose();
 				return;
 			}
-			if (dft.returnValue == -1) {
-				dft.Dispose();
+			if (frmList.returnValue == -1) {
+				frmList.Dispose();
 				return;
 			}
 			// Indexes are removed from the end of returnList so the lower ones still point at the
 			// same items, provided the list is ascending. Each index is removed from both lists to
 			// keep them parallel.
-			for (int i = dft.returnList.Count-1; i > -1 ; i-- ) {
-				c1PrintDocument1.Body.Children.RemoveAt(dft.returnList[i]);
-				listRender.RemoveAt(dft.returnList[i]);
+			for (int i = frmList.returnList.Count-1; i > -1 ; i-- ) {
+				c1PrintDocument1.Body.Children.RemoveAt(frmList.returnList[i]);
+				listRender.RemoveAt(frmList.returnList[i]);
 			}
 			c1PrintDocument1.Reflow();
-			dft.Dispose();
+			frmList.Dispose();
 		}
 		
 		/// <summary>
@@ -464,10 +464,10 @@ namespace toScrapBook
 			if(sfd.ShowDialog() == DialogResult.OK){
 				c1PrintDocument1.Save(sfd.FileName);
 				string tempFileName = sfd.FileName;
-				string tempText = companionName(tempFileName, ".C1L");
+				string listFileName = companionName(tempFileName, ".C1L");
 				// Code page 932 must match the reader in btnRenderLoad, or Japanese entries in the
 				// list come back garbled.
-				StreamWriter sw = new StreamWriter(tempText, false, System.Text.Encoding.GetEncoding(932));
+				StreamWriter sw = new StreamWriter(listFileName, false, System.Text.Encoding.GetEncoding(932));
 				for (int i = 0 ; i <= listRender.Count - 1; i++) {
 					sw.WriteLine(listRender[i]);
 				}
@@ -562,8 +562,8 @@ namespace toScrapBook
 				listRender.Clear();
 				c1PrintDocument1.Load(ofd.FileName);
 				string tempFilename = ofd.FileName;
-				string tempText = companionName(tempFilename, ".C1L");
-				StreamReader sr = new StreamReader(tempText, System.Text.Encoding.GetEncoding(932));
+				string listFileName = companionName(tempFilename, ".C1L");
+				StreamReader sr = new StreamReader(listFileName, System.Text.Encoding.GetEncoding(932));
 		
 				while(sr.Peek() > -1)
 				{
@@ -701,14 +701,14 @@ namespace toScrapBook
 		/// <summary>
 		/// Cancel returns "", the same as an empty answer.
 		/// </summary>
-		private string inputAnswer(String qest ,String mes, String def, ImeMode ime) 
+		private string inputAnswer(String question ,String title, String def, ImeMode ime) 
 			
 		{
 			string str;
 			inputDialog dlg = new inputDialog();
 			dlg.imm = ime;
-			dlg.Text = mes;
-			dlg.labelstring = qest;
+			dlg.Text = title;
+			dlg.labelstring = question;
 			dlg.def = def;
 			if (dlg.ShowDialog (this ) == DialogResult.OK) {
 				str = dlg.answerstring;
@@ -718,14 +718,14 @@ namespace toScrapBook
 			dlg.Dispose();
 			return str;
 		}
-		private string inputAnswer(String qest ,String mes, String def) 
+		private string inputAnswer(String question ,String title, String def) 
 			
 		{
 			string str;
 			inputDialog dlg = new inputDialog();
 			dlg.imm = ImeMode.Off;
-			dlg.Text = mes;
-			dlg.labelstring = qest;
+			dlg.Text = title;
+			dlg.labelstring = question;
 			dlg.def = def;
 			if (dlg.ShowDialog (this ) == DialogResult.OK) {
 				str = dlg.answerstring;
@@ -815,48 +815,48 @@ namespace toScrapBook
 					+ "_" + mesOfDashStyle(C1lfDashStyle) + "_" + (String)C1Radius;
 			return rString;
 		}
-		void gridToLine(string jj) {
-			string temp = jj;
-					string[] egg;
-					egg = temp.Split('_');
-					M1lfWidth = egg[0];
-					string[] temp2 = egg[1].Split(',');
+		void gridToLine(string grid) {
+			string temp = grid;
+					string[] fields;
+					fields = temp.Split('_');
+					M1lfWidth = fields[0];
+					string[] rgb = fields[1].Split(',');
 					// Only RGB is stored, so the rebuilt colour is always opaque.
-					M1lfColor = Color.FromArgb(Convert.ToInt32(temp2[0]) , Convert.ToInt32(temp2[1]) , Convert.ToInt32(temp2[2]));
-					M1lfDashStyle = dashStylefromDash(egg[2]);
-					M1Radius = egg[3];
+					M1lfColor = Color.FromArgb(Convert.ToInt32(rgb[0]) , Convert.ToInt32(rgb[1]) , Convert.ToInt32(rgb[2]));
+					M1lfDashStyle = dashStylefromDash(fields[2]);
+					M1Radius = fields[3];
 			
 		}
-		void gridToChar(string jj) {
-				string temp = jj;
-					string[] egg;
-					egg = temp.Split('_');
+		void gridToChar(string grid) {
+				string temp = grid;
+					string[] fields;
+					fields = temp.Split('_');
 					// Needs at least three fields. Non-integer spacing or width makes Convert
 					// throw FormatException.
-					M1lineSpacing = Convert.ToInt32(egg[0]);
-					M1charSpacing = (Unit)Convert.ToString(egg[1]);
-					M1charWidth = Convert.ToInt32(egg[2]);
+					M1lineSpacing = Convert.ToInt32(fields[0]);
+					M1charSpacing = (Unit)Convert.ToString(fields[1]);
+					M1charWidth = Convert.ToInt32(fields[2]);
 			
 		}
 		
-		string gridLineToText3(string jj) {
-			if (jj == "") return "";
-			string temp = jj;
-					string[] egg;
-					egg = temp.Split('_');
-					string[] temp2 = egg[1].Split(',');
-					string dString ="線幅:" + egg[0] + " 線色:" + temp2[0] + "," + temp2[1] + "," + temp2[2] + 
-						" 線種:" + egg[2] + " 角半径:" + egg[3];
+		string gridLineToText3(string grid) {
+			if (grid == "") return "";
+			string temp = grid;
+					string[] fields;
+					fields = temp.Split('_');
+					string[] rgb = fields[1].Split(',');
+					string dString ="線幅:" + fields[0] + " 線色:" + rgb[0] + "," + rgb[1] + "," + rgb[2] + 
+						" 線種:" + fields[2] + " 角半径:" + fields[3];
 					return dString;
 		}
 		// text<kankaku>_<charKankaku>_<charWidth>
 		
-		string gridCharToText3(string jj) {
-			if (jj == "") return "";
-				string temp = jj;
-					string[] egg;
-					egg = temp.Split('_');
-					string dString2 ="行間:" + egg[0] + "% 文字間:" + egg[1] + " 文字幅:" + egg[2] + "%" ;
+		string gridCharToText3(string grid) {
+			if (grid == "") return "";
+				string temp = grid;
+					string[] fields;
+					fields = temp.Split('_');
+					string dString2 ="行間:" + fields[0] + "% 文字間:" + fields[1] + " 文字幅:" + fields[2] + "%" ;
 					return dString2;
 		}
 		
@@ -867,8 +867,8 @@ namespace toScrapBook
 		//text<FontName>_<size>_<color>_<bold>_<italic>_<under>_<strique>
 		string fontToGrid() {
 			string a;
-			string strI;
-			string strU;
+			string strUnderL;
+			string strItalic;
 			string strS;
 			string strB;
 			// Each flag is two letters or two spaces, so no field is ever empty. gridToFont reads
@@ -880,14 +880,14 @@ namespace toScrapBook
 				strB = "  ";
 			}
 			if (C1fontItalic) {
-				strU = "IT";
+				strItalic = "IT";
 			} else {
-				strU = "  ";
+				strItalic = "  ";
 			}
 			if (C1fontUnderline) {
-				strI = "UL";
+				strUnderL = "UL";
 			} else {
-				strI = "  ";
+				strUnderL = "  ";
 			}
 			if (C1fontStrikeout) {
 				strS = "SO";
@@ -896,21 +896,21 @@ namespace toScrapBook
 			}
 			a = C1fontName + "_" + C1fontSize + "_" + Convert.ToString(C1fontColor.R) + ","
 				+ Convert.ToString(C1fontColor.G) + "," + Convert.ToString(C1fontColor.B)
-				+ "_" + strB + "_" + strU + "_" + strI + "_" + strS;
+				+ "_" + strB + "_" + strItalic + "_" + strUnderL + "_" + strS;
 				return a;
 		}
 		
 		
-		void gridToFont(string jj) {
-				string temp = jj;
-					string[] egg;
-					egg = temp.Split('_');
+		void gridToFont(string grid) {
+				string temp = grid;
+					string[] fields;
+					fields = temp.Split('_');
 					// A font name containing '_' would shift every later field.
-					M1fontName = egg[0];
-					M1fontSize = Convert.ToSingle(egg[1]);
-					string[] temp2 = egg[2].Split(',');
-					M1fontColor = Color.FromArgb(Convert.ToInt32(temp2[0]) , Convert.ToInt32(temp2[1]) , Convert.ToInt32(temp2[2]));
-					if (egg[3].Trim() == "")  
+					M1fontName = fields[0];
+					M1fontSize = Convert.ToSingle(fields[1]);
+					string[] rgb = fields[2].Split(',');
+					M1fontColor = Color.FromArgb(Convert.ToInt32(rgb[0]) , Convert.ToInt32(rgb[1]) , Convert.ToInt32(rgb[2]));
+					if (fields[3].Trim() == "")  
 					{
 						M1fontBold = false;
 						} 
@@ -918,7 +918,7 @@ namespace toScrapBook
 					{
 						M1fontBold = true;
 					}
-					if (egg[4].Trim() == "") 
+					if (fields[4].Trim() == "") 
 					{
 						M1fontItalic = false;
 					} 
@@ -926,7 +926,7 @@ namespace toScrapBook
 					{
 						M1fontItalic = true;
 					}
-					if (egg[5].Trim() == "") 
+					if (fields[5].Trim() == "") 
 					{
 						M1fontUnderline = false;
 					} 
@@ -934,7 +934,7 @@ namespace toScrapBook
 					{
 						M1fontUnderline = true;
 					}
-					if (egg[6].Trim() == "") 
+					if (fields[6].Trim() == "") 
 					{
 						M1fontStrikeout = false;
 					} 

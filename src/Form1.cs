@@ -112,8 +112,8 @@ namespace toScrapBook
 				// the next column. Setting Value raises ValueChanged, which redraws the cross and
 				// resets the render size. A result below the field's Minimum makes NumericUpDown
 				// throw.
-				double ham=C1fontSize*25.4/72;
-				numericUpDown1.Value=(decimal)((double)numericUpDown1.Value-ham);
+				double fontHeight=C1fontSize*25.4/72;
+				numericUpDown1.Value=(decimal)((double)numericUpDown1.Value-fontHeight);
 			}
 		}
 
@@ -234,12 +234,12 @@ namespace toScrapBook
 		}
 
 		//string の11文字に変換
-		private string to11String(string jj){
+		private string to11String(string text){
 			try{
 				// The length comes from the trimmed text, but the substring starts at the raw
 				// start, capped at 11 characters. Null input throws inside the try and yields the
 				// fixed label instead.
-				return jj.Substring(0,Math.Min(jj.Trim("\n\r".ToCharArray()).Length,11));
+				return text.Substring(0,Math.Min(text.Trim("\n\r".ToCharArray()).Length,11));
 			}
 			catch{
 				return "イメージデータ";
@@ -298,11 +298,11 @@ namespace toScrapBook
 			RenderNumAdd(renderType);
 		}
 
-		private void RenRichText(string jj)
+		private void RenRichText(string rtf)
 		{
 			C1.C1Preview.RenderRichText renRtext = new C1.C1Preview.RenderRichText();
 			renRtext.SplitVertBehavior=C1.C1Preview.SplitBehaviorEnum.Never;
-			renRtext.Rtf = jj;
+			renRtext.Rtf = rtf;
 			renRtext.X=RenderX;
 			renRtext.Y=RenderY;
 			renRtext.Width=RenderWidth;
@@ -360,9 +360,9 @@ namespace toScrapBook
 		private void RenEvenText(string str)
 		{
 			int j;
-			System.Double h;
-			h=System.Convert.ToDouble(RenderWidth.Value)/C1numEvenText;
-			C1.C1Preview.Unit w= System.Convert.ToString(h)+"mm";
+			double cellWidthMm;
+			cellWidthMm=System.Convert.ToDouble(RenderWidth.Value)/C1numEvenText;
+			C1.C1Preview.Unit cellWidth= System.Convert.ToString(cellWidthMm)+"mm";
 
 			for(j = 0;j < C1numEvenText;j++){
 		
@@ -383,7 +383,7 @@ namespace toScrapBook
 				// str must hold at least n characters, or Substring throws.
 				renText.X=System.Convert.ToString(RenderX.Value+(RenderX2.Value-RenderX.Value)*j/C1numEvenText)+"mm";
 				renText.Y=RenderY;
-				renText.Width=w;
+				renText.Width=cellWidth;
 				renText.Height=RenderHeight;
 				c1PrintDocument1.Body.Children.Add(renText);
 				renderType="均等文字列　　　";
@@ -396,9 +396,9 @@ namespace toScrapBook
 		private void RenEvenTextMacro(string str)
 		{
 			int j;
-			System.Double h;
-			h=System.Convert.ToDouble(RenderWidth.Value)/M1numEvenText;
-			C1.C1Preview.Unit w= System.Convert.ToString(h)+"mm";
+			double cellWidthMm;
+			cellWidthMm=System.Convert.ToDouble(RenderWidth.Value)/M1numEvenText;
+			C1.C1Preview.Unit cellWidth= System.Convert.ToString(cellWidthMm)+"mm";
 
 			for(j = 0;j < M1numEvenText;j++){
 		
@@ -415,7 +415,7 @@ namespace toScrapBook
 				renText.Style.LineSpacing=(float)M1lineSpacing;
 				renText.X=System.Convert.ToString(RenderX.Value+(RenderX2.Value-RenderX.Value)*j/M1numEvenText)+"mm";
 				renText.Y=RenderY;
-				renText.Width=w;
+				renText.Width=cellWidth;
 				renText.Height=RenderHeight;
 				c1PrintDocument1.Body.Children.Add(renText);
 				renderType="均等文字列　　　";
@@ -564,24 +564,24 @@ namespace toScrapBook
 		}
 		private Bitmap OutImage(Bitmap sourceImage)
 		{
-			float biText,rText,gText;
+			float greyR,greyG,greyB;
 			if(grey){
-				biText=(float)r1;
-				rText=(float)g1;
-				gText=(float)b1;
+				greyR=(float)r1;
+				greyG=(float)g1;
+				greyB=(float)b1;
 			}
 			else{
-				biText=(float)0.0;
-				rText=(float)0.0;
-				gText=(float)0.0;
+				greyR=(float)0.0;
+				greyG=(float)0.0;
+				greyB=(float)0.0;
 			}
 			// GDI+ rows are input R, G, B, A and translation; columns are output. With grey set,
 			// every output channel gets r1*R + g1*G + b1*B, giving a weighted grey; otherwise the
 			// matrix only scales. Row 4 adds the r2, g2, b2, a2 offsets.
 			float[][] ptsArray ={ //	コントラスト変換式
-									new float[]{r1, 	biText,		biText,		   a1,0},
-									new float[]{rText,  g1,		rText,		   a1,0},
-									new float[]{gText,  gText,	   b1,            a1,0},
+									new float[]{r1, 	greyR,		greyR,		   a1,0},
+									new float[]{greyG,  g1,		greyG,		   a1,0},
+									new float[]{greyB,  greyB,	   b1,            a1,0},
 									new float[]{ 0,		0,		    0,             1,0},
 									new float[]{ r2,	g2,			b2,            a2,1}};
 			Cursor.Current = Cursors.WaitCursor;
