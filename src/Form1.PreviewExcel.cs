@@ -25,15 +25,14 @@ namespace toScrapBook
             string[] param = grid.Split('_');
             // Needs at least seven "_"-separated fields, or indexing throws. The flags are "Yes" for
             // any non-blank field, so "0" or "False" also shows as Yes.
-            ret = param[0] + " " + param[1] + "Pt 色:" + param[2] + " 太字:" + toTrueFalse(Convert.ToString(param[3])) + " :" + toTrueFalse(Convert.ToString(param[4])) + " 下線:" + toTrueFalse(Convert.ToString(param[5])) + " 取消:" + toTrueFalse(Convert.ToString(param[6]));
+            ret = param[0] + " " + param[1] + "Pt 色:" + param[2] + " 太字:" + toTrueFalse(param[3]) + " :" + toTrueFalse(param[4]) + " 下線:" + toTrueFalse(param[5]) + " 取消:" + toTrueFalse(param[6]);
             return ret;
         }
 
         private string toCheckChar(int i)
         {
-            int si = i;
             // Codes 1 to 5 map to a mark, and any other value gives an empty string.
-            switch (si)
+            switch (i)
             {
                 case 1:
                     return "x";
@@ -103,8 +102,8 @@ namespace toScrapBook
                 RenderY = Math.Max(RenderY.Value, RenderAY.Value) + "mm";
                 RenderX2 = Math.Min(RenderX2.Value, RenderAX2.Value) + "mm";
                 RenderY2 = Math.Min(RenderY2.Value, RenderAY2.Value) + "mm";
-                RenderWidth = (Math.Abs((double)(RenderX2.Value - RenderX.Value))) + "mm";
-                RenderHeight = (Math.Abs((double)(RenderY2.Value - RenderY.Value))) + "mm";
+                RenderWidth = Math.Abs(RenderX2.Value - RenderX.Value) + "mm";
+                RenderHeight = Math.Abs(RenderY2.Value - RenderY.Value) + "mm";
                 if (C1alignment == 3 || C1alignment == 4 || C1alignment == 5 || C1alignment == 6)
                 {
                     int lineLength;
@@ -129,7 +128,7 @@ namespace toScrapBook
                         int j = 0;
                         while (j <= lastCol)
                         {
-                            chars[i, j] = Convert.ToChar("　");
+                            chars[i, j] = '　';
                             j++;
                         }
                         i++;
@@ -162,11 +161,11 @@ namespace toScrapBook
                             {
                                 if (line != 0)
                                 {
-                                    str = str + Convert.ToChar(chars[line, col]);
+                                    str = str + chars[line, col];
                                 }
                                 else
                                 {
-                                    str = str + Convert.ToChar(chars[line, col]) + "\r";
+                                    str = str + chars[line, col] + "\r";
                                 }
                                 line --;
                             }
@@ -187,11 +186,11 @@ namespace toScrapBook
                             {
                                 if (line != (richTextBox1.Lines.Length - 1))
                                 {
-                                    str = str + Convert.ToChar(chars[line, col]);
+                                    str = str + chars[line, col];
                                 }
                                 else
                                 {
-                                    str = str + Convert.ToChar(chars[line, col]) + "\r";
+                                    str = str + chars[line, col] + "\r";
                                 }
                                 line++;
                             }
@@ -234,13 +233,13 @@ namespace toScrapBook
                 RenderY = image1.Y;
                 RenderHeight = image1.Height;
                 RenderWidth = image1.Width;
-                RenderX2 = Convert.ToString((RenderX.Value) + (RenderWidth.Value)) + "mm";
-                RenderY2 = Convert.ToString((RenderY.Value) + (RenderHeight.Value)) + "mm";
+                RenderX2 = Convert.ToString(RenderX.Value + RenderWidth.Value) + "mm";
+                RenderY2 = Convert.ToString(RenderY.Value + RenderHeight.Value) + "mm";
 
-                (numericUpDown1).ValueChanged -= new System.EventHandler(this.numericUpDown1_ValueChanged);
-                (numericUpDown2).ValueChanged -= new System.EventHandler(this.numericUpDown2_ValueChanged);
-                (numericUpDown3).ValueChanged -= new System.EventHandler(this.numericUpDown3_ValueChanged);
-                (numericUpDown4).ValueChanged -= new System.EventHandler(this.numericUpDown4_ValueChanged);
+                numericUpDown1.ValueChanged -= new System.EventHandler(this.numericUpDown1_ValueChanged);
+                numericUpDown2.ValueChanged -= new System.EventHandler(this.numericUpDown2_ValueChanged);
+                numericUpDown3.ValueChanged -= new System.EventHandler(this.numericUpDown3_ValueChanged);
+                numericUpDown4.ValueChanged -= new System.EventHandler(this.numericUpDown4_ValueChanged);
 
                 // NumericUpDown throws if a value is outside Minimum and Maximum. The image fills
                 // the page, so X2 and Y2 equal the page size that setPrinterMax sets as the
@@ -250,10 +249,10 @@ namespace toScrapBook
                 numericUpDown3.Value = (decimal)RenderX2.Value;
                 numericUpDown4.Value = (decimal)RenderY2.Value;
 
-                (numericUpDown1).ValueChanged += new System.EventHandler(this.numericUpDown1_ValueChanged);
-                (numericUpDown2).ValueChanged += new System.EventHandler(this.numericUpDown2_ValueChanged);
-                (numericUpDown3).ValueChanged += new System.EventHandler(this.numericUpDown3_ValueChanged);
-                (numericUpDown4).ValueChanged += new System.EventHandler(this.numericUpDown4_ValueChanged);
+                numericUpDown1.ValueChanged += new System.EventHandler(this.numericUpDown1_ValueChanged);
+                numericUpDown2.ValueChanged += new System.EventHandler(this.numericUpDown2_ValueChanged);
+                numericUpDown3.ValueChanged += new System.EventHandler(this.numericUpDown3_ValueChanged);
+                numericUpDown4.ValueChanged += new System.EventHandler(this.numericUpDown4_ValueChanged);
 
                 DialogResult = MessageBox.Show("下絵ですか？", "下絵？", MessageBoxButtons.YesNo);
                 // Yes makes the image the page background. No adds it to the body as a listed
@@ -534,21 +533,19 @@ namespace toScrapBook
 
             if (numSpeed == false)
             {
-                // These int arrays are Decimal bits with scale 1 (65536 sets bits 16 to 23), so 5
-                // means 0.5 and 1 below means 0.1.
-                this.numericUpDown1.Increment = new Decimal(new int[] { 5, 0, 0, 65536 });
-                this.numericUpDown2.Increment = new Decimal(new int[] { 5, 0, 0, 65536 });
-                this.numericUpDown3.Increment = new Decimal(new int[] { 5, 0, 0, 65536 });
-                this.numericUpDown4.Increment = new Decimal(new int[] { 5, 0, 0, 65536 });
+                this.numericUpDown1.Increment = 0.5M;
+                this.numericUpDown2.Increment = 0.5M;
+                this.numericUpDown3.Increment = 0.5M;
+                this.numericUpDown4.Increment = 0.5M;
                 label2.BackColor = Color.Aquamarine;
                 numSpeed = true;
             }
             else
             {
-                this.numericUpDown1.Increment = new Decimal(new int[] { 1, 0, 0, 65536 });
-                this.numericUpDown2.Increment = new Decimal(new int[] { 1, 0, 0, 65536 });
-                this.numericUpDown3.Increment = new Decimal(new int[] { 1, 0, 0, 65536 });
-                this.numericUpDown4.Increment = new Decimal(new int[] { 1, 0, 0, 65536 });
+                this.numericUpDown1.Increment = 0.1M;
+                this.numericUpDown2.Increment = 0.1M;
+                this.numericUpDown3.Increment = 0.1M;
+                this.numericUpDown4.Increment = 0.1M;
                 label2.BackColor = SystemColors.Control;
                 numSpeed = false;
 
@@ -668,20 +665,16 @@ namespace toScrapBook
             {
                 // Any unit other than inhs is returned unchanged, so callers reading Value get mm
                 // only for mm input.
-                if(text.Contains("mm"))
-                {
-                    return text;
-                }
                 return text;
             }
         }
 
         private void setPrinterMax()
         {
-            numericUpDown1.Maximum = Convert.ToDecimal((double)tomm(c1PrintDocument1.PageLayout.PageSettings.Width).Value);
-            numericUpDown2.Maximum = Convert.ToDecimal((double)tomm(c1PrintDocument1.PageLayout.PageSettings.Height).Value);
-            numericUpDown3.Maximum = Convert.ToDecimal((double)tomm(c1PrintDocument1.PageLayout.PageSettings.Width).Value);
-            numericUpDown4.Maximum = Convert.ToDecimal((double)tomm(c1PrintDocument1.PageLayout.PageSettings.Height).Value);
+            numericUpDown1.Maximum = Convert.ToDecimal(tomm(c1PrintDocument1.PageLayout.PageSettings.Width).Value);
+            numericUpDown2.Maximum = Convert.ToDecimal(tomm(c1PrintDocument1.PageLayout.PageSettings.Height).Value);
+            numericUpDown3.Maximum = Convert.ToDecimal(tomm(c1PrintDocument1.PageLayout.PageSettings.Width).Value);
+            numericUpDown4.Maximum = Convert.ToDecimal(tomm(c1PrintDocument1.PageLayout.PageSettings.Height).Value);
             numericUpDown1.Minimum = new decimal(0);
             numericUpDown2.Minimum = new decimal(0);
             numericUpDown3.Minimum = new decimal(0);

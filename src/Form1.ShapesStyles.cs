@@ -184,8 +184,6 @@ namespace toScrapBook
 
 			if(wb != null)
 				wb.Dispose();
-			if(wb != null)
-				wb.Dispose();
 
 			this.Close();
 		}
@@ -208,7 +206,6 @@ namespace toScrapBook
 			if((Control.ModifierKeys & Keys.Shift) != Keys.Shift)
 			{
 				// shiftキーが押されてない場合
-				LineDef C1ldColor = new LineDef("0.1mm", this.C1lfColor);
 				// Without Shift the outline is white as well, so the rectangle covers what lies
 				// beneath with no visible border. With Shift, outline and fill both use the
 				// current line colour.
@@ -397,7 +394,7 @@ namespace toScrapBook
 			pen3 = new Pen(this.C1lfColor);
 			// The unit's number is used as a pixel width whatever the unit, e.g. a "0.5mm" width
 			// draws a 0.5-pixel sample line 84 pixels long.
-			pen3.Width =  (float)this.C1lfWidth.Value * 1.0F;
+			pen3.Width =  (float)this.C1lfWidth.Value;
 			pen3.DashStyle = this.C1lfDashStyle;
 			gr3.DrawLine(pen3, 0, 3, 84, 3);
 			pen3.Dispose();

@@ -249,12 +249,12 @@ namespace toScrapBook
 				for (i = 0; i < richTextBox1.Lines.Length; i++) 
 				{
 				for (j = 0; j < maxLength; j++) {
-					chars[i,j] = Convert.ToChar("　");
+					chars[i,j] = '　';
 					}
 				}
 			} else {
 				for (j = 0; j < maxLength; j++) {
-					chars[0,j] = Convert.ToChar("　");
+					chars[0,j] = '　';
 					}
 			}
 			if (C1alignment != 5 || C1alignment != 6) {
@@ -275,10 +275,10 @@ namespace toScrapBook
 				for (int k = 0 ; k < maxLength ; k++) {
 					for (int l = richTextBox1.Lines.Length-1 ; l > -1 ; l--) {
 						if (l != 0) {
-						tempString = tempString + Convert.ToChar(chars[l,k]);
+						tempString = tempString + chars[l,k];
 						} else 
 						{
-							tempString = tempString + Convert.ToChar(chars[l,k]) + "\r" ;
+							tempString = tempString + chars[l,k] + "\r" ;
 						}
 					}
 				}
@@ -288,10 +288,10 @@ namespace toScrapBook
 				for (int k = 0 ; k < maxLength ; k++) {
 					for (int l = 0 ; l < richTextBox1.Lines.Length  ; l++) {
 						if (l != richTextBox1.Lines.Length-1) {
-						tempString = tempString + Convert.ToChar(chars[l,k]);
+						tempString = tempString + chars[l,k];
 						} else 
 						{
-							tempString = tempString + Convert.ToChar(chars[l,k]) + "\r" ;
+							tempString = tempString + chars[l,k] + "\r" ;
 						}
 					}
 				}
@@ -515,11 +515,8 @@ namespace toScrapBook
 			c1PrintDocument1.Reflow();
 		}
 		private string UnitToRenderNum (Unit a) {
-			string aa;
-			double temp2 = (double)a.Value;
 			// Formats the raw value with no unit conversion. For example, 12.34 gives "012.3mm".
-			aa = string.Format("{0:000.0}",temp2) + "mm";
-			return aa;
+			return string.Format("{0:000.0}",a.Value) + "mm";
 		}
 		private string toLeftString(string s , int num) {
 			string a;
@@ -816,9 +813,7 @@ namespace toScrapBook
 			return rString;
 		}
 		void gridToLine(string grid) {
-			string temp = grid;
-					string[] fields;
-					fields = temp.Split('_');
+					string[] fields = grid.Split('_');
 					M1lfWidth = fields[0];
 					string[] rgb = fields[1].Split(',');
 					// Only RGB is stored, so the rebuilt colour is always opaque.
@@ -828,9 +823,7 @@ namespace toScrapBook
 			
 		}
 		void gridToChar(string grid) {
-				string temp = grid;
-					string[] fields;
-					fields = temp.Split('_');
+					string[] fields = grid.Split('_');
 					// Needs at least three fields. Non-integer spacing or width makes Convert
 					// throw FormatException.
 					M1lineSpacing = Convert.ToInt32(fields[0]);
@@ -841,9 +834,7 @@ namespace toScrapBook
 		
 		string gridLineToText3(string grid) {
 			if (grid == "") return "";
-			string temp = grid;
-					string[] fields;
-					fields = temp.Split('_');
+					string[] fields = grid.Split('_');
 					string[] rgb = fields[1].Split(',');
 					string dString ="線幅:" + fields[0] + " 線色:" + rgb[0] + "," + rgb[1] + "," + rgb[2] + 
 						" 線種:" + fields[2] + " 角半径:" + fields[3];
@@ -853,9 +844,7 @@ namespace toScrapBook
 		
 		string gridCharToText3(string grid) {
 			if (grid == "") return "";
-				string temp = grid;
-					string[] fields;
-					fields = temp.Split('_');
+					string[] fields = grid.Split('_');
 					string dString2 ="行間:" + fields[0] + "% 文字間:" + fields[1] + " 文字幅:" + fields[2] + "%" ;
 					return dString2;
 		}
@@ -902,9 +891,7 @@ namespace toScrapBook
 		
 		
 		void gridToFont(string grid) {
-				string temp = grid;
-					string[] fields;
-					fields = temp.Split('_');
+					string[] fields = grid.Split('_');
 					// A font name containing '_' would shift every later field.
 					M1fontName = fields[0];
 					M1fontSize = Convert.ToSingle(fields[1]);

@@ -360,8 +360,7 @@ namespace toScrapBook
 		private void RenEvenText(string str)
 		{
 			int j;
-			double cellWidthMm;
-			cellWidthMm=System.Convert.ToDouble(RenderWidth.Value)/C1numEvenText;
+			double cellWidthMm=System.Convert.ToDouble(RenderWidth.Value)/C1numEvenText;
 			C1.C1Preview.Unit cellWidth= System.Convert.ToString(cellWidthMm)+"mm";
 
 			for(j = 0;j < C1numEvenText;j++){
@@ -396,8 +395,7 @@ namespace toScrapBook
 		private void RenEvenTextMacro(string str)
 		{
 			int j;
-			double cellWidthMm;
-			cellWidthMm=System.Convert.ToDouble(RenderWidth.Value)/M1numEvenText;
+			double cellWidthMm=System.Convert.ToDouble(RenderWidth.Value)/M1numEvenText;
 			C1.C1Preview.Unit cellWidth= System.Convert.ToString(cellWidthMm)+"mm";
 
 			for(j = 0;j < M1numEvenText;j++){
@@ -566,14 +564,14 @@ namespace toScrapBook
 		{
 			float greyR,greyG,greyB;
 			if(grey){
-				greyR=(float)r1;
-				greyG=(float)g1;
-				greyB=(float)b1;
+				greyR=r1;
+				greyG=g1;
+				greyB=b1;
 			}
 			else{
-				greyR=(float)0.0;
-				greyG=(float)0.0;
-				greyB=(float)0.0;
+				greyR=0F;
+				greyG=0F;
+				greyB=0F;
 			}
 			// GDI+ rows are input R, G, B, A and translation; columns are output. With grey set,
 			// every output channel gets r1*R + g1*G + b1*B, giving a weighted grey; otherwise the
