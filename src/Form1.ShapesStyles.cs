@@ -530,16 +530,16 @@ namespace toScrapBook
 
 			pdlg.C1lfWidth		= this.C1lfWidth;
 			pdlg.C1lfColor		= this.C1lfColor;
-			pdlg.C1lfDashStylle = this.C1lfDashStyle;
-			pdlg.C1radius		= this.C1Radius;	
+			pdlg.C1lfDashStyle = this.C1lfDashStyle;
+			pdlg.C1Radius		= this.C1Radius;	
 
 			// Values are copied back only on OK; the dialog is disposed either way.
 			if(pdlg.ShowDialog(this) == DialogResult.OK)
 			{
 				this.C1lfWidth		= pdlg.C1lfWidth;
 				this.C1lfColor		= pdlg.C1lfColor;
-				this.C1lfDashStyle	= pdlg.C1lfDashStylle;
-				this.C1Radius		= pdlg.C1radius;
+				this.C1lfDashStyle	= pdlg.C1lfDashStyle;
+				this.C1Radius		= pdlg.C1Radius;
 				fontDetailShow();
 			}
 			pdlg.Dispose();

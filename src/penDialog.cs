@@ -44,13 +44,13 @@ namespace toScrapBook
 			set { btnColor.BackColor = value; }
 		}
 
-		public DashStyle C1lfDashStylle
+		public DashStyle C1lfDashStyle
 		{
 			get { return dashStyles[comboDash.SelectedIndex]; }
 			set { comboDash.SelectedIndex = Math.Max(0, Array.IndexOf(dashStyles, value)); }
 		}
 
-		public Unit C1radius
+		public Unit C1Radius
 		{
 			get { return Convert.ToString(numRadius.Value) + "mm"; }
 			set { numRadius.Value = (decimal)value.Value; }

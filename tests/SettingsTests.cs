@@ -33,7 +33,7 @@ namespace toScrapBook.Tests
 		{
 			Ui.Run(form =>
 			{
-				Ui.Answer(Ui.Ok<penDialog>(d => { d.C1lfWidth = "1mm"; d.C1lfColor = Color.Red; d.C1lfDashStylle = DashStyle.DashDot; d.C1radius = "2mm"; }));
+				Ui.Answer(Ui.Ok<penDialog>(d => { d.C1lfWidth = "1mm"; d.C1lfColor = Color.Red; d.C1lfDashStyle = DashStyle.DashDot; d.C1Radius = "2mm"; }));
 				Ui.Click(form, "btnLineStyle");
 				Assert.Equal("ライン　：幅 1mm  線種：一点鎖線 矩形角半径 2mm", ReadOut(form, 1));
 				Assert.Equal(Color.Red.ToArgb(), ((Bitmap)Ui.Get<PictureBox>(form, "pictureBox3").Image).GetPixel(40, 3).ToArgb());
